@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using PrinterPreferences.Manager;
+using PrinterPreferences.Messages;
+using PrinterPreferences.Properties;
+
+namespace PrinterPreferences.CustomControls
+{
+    public partial class CurrentOperatingModeGroupControl : UserControl
+    {
+        public CurrentOperatingModeGroupControl()
+        {
+            // Creates the XAML-declared controls, so any setup added here belongs after this line.
+            InitializeComponent();
+        }
+    }
+}

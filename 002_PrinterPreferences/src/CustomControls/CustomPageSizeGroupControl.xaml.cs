@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using SyranexIdTechJsonLibrary;
+using PrinterPreferences.Manager;
+using PrinterPreferences.Messages;
+using PrinterPreferences.Models;
+using PrinterPreferences.Properties;
+
+namespace PrinterPreferences.CustomControls
+{
+    public partial class CustomPageSizeGroupControl : UserControl
+    {
+        public CustomPageSizeGroupControl()
+        {
+            // Connects named XAML fields to their elements; they stay null before this call.
+            InitializeComponent();
+        }
+    }
+}

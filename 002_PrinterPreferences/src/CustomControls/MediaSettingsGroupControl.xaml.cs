@@ -1,0 +1,14 @@
+namespace PrinterPreferences.CustomControls;
+
+using System.Windows.Controls;
+
+public partial class MediaSettingsGroupControl : UserControl
+{
+    /// <summary>
+    /// Only loads the XAML layout; this group has no code-behind behaviour.
+    /// </summary>
+    public MediaSettingsGroupControl()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using SyranexCommon.Enumerations;
+using SyranexCommon.Utility;
+using SyranexCommon.Utility.Enumerations;
+using M510PrintSystem.Messaging;
+using PrinterPreferences.Windows;
+
+namespace PrinterPreferences.CustomControls
+{
+	/// <summary>
+	/// Interaction logic for StartPrintModeGroupControl.xaml
+	/// </summary>
+	public partial class StartPrintModeGroupControl : UserControl
+	{
+		/// <summary>
+		/// The markup holds one OptionGroupTemplate, which takes the template's defaults: three
+		/// equal columns and a visible divider.
+		/// </summary>
+		public StartPrintModeGroupControl()
+		{
+			InitializeComponent();
+		}
+	}
+}
