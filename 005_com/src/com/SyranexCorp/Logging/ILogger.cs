@@ -1,0 +1,7 @@
+namespace WindowsSyranexInstaller.src.com.SyranexCorp.Logging
+{
+    public interface ILogger
+    {
+        void Log(LogLevel level, string message);
+    }
+}

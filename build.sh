@@ -1,0 +1,15 @@
+#!/usr/bin/env bash
+# Builds every part, the examples and the stand-ins, then runs every test assembly under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build DriverSuite.sln -c Release -nologo -v q -clp:ErrorsOnly
+runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+mkdir -p out
+status=0
+mono "$runner" tests/*/bin/Release/net48/*.Tests.dll -noshadow -noappdomain -xml out/test-results.xml || status=$?
+# The plain closing line: every assembly's counts added up.
+tr '>' '\n' < out/test-results.xml | grep '<assembly ' \
+  | sed -E 's/.* passed="([0-9]+)".* failed="([0-9]+)".*/\1 \2/' \
+  | awk '{ p += $1; f += $2 } END { printf "%d passed, %d failed\n", p, f }'
+exit $status
