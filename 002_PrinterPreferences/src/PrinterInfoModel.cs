@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using Zebra.Printer.Service.DataTypes;
 
 namespace PrinterPreferences
 {

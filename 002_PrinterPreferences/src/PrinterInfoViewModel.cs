@@ -22,6 +22,7 @@ using System.Windows.Annotations;
 using static ModelConfigElements.ModelConfig;
 using System.Reflection;
 using Microsoft.Win32;
+using com.Microsoft.Windows;
 
 namespace PrinterPreferences
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using PrinterPreferences.Controls;
-using PrinterPreferences.Manager;
-using PrinterPreferences.Models;
 
 namespace PrinterPreferences.CustomControls
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using SyranexCommon.Utility.Enumerations;
 using PrinterPreferences.Windows;
 
 namespace PrinterPreferences.CustomControls

@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexIdTechJsonLibrary;
-using PrinterPreferences.Manager;
-using PrinterPreferences.Messages;
-using PrinterPreferences.Models;
 using PrinterPreferences.Properties;
 
 namespace PrinterPreferences.CustomControls

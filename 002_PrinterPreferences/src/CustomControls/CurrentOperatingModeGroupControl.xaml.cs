@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using PrinterPreferences.Manager;
-using PrinterPreferences.Messages;
 using PrinterPreferences.Properties;
 
 namespace PrinterPreferences.CustomControls

@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using SyranexCommon.Utility.Enumerations;
-using PrinterPreferences.Converters;
 
 namespace PrinterPreferences.CustomControls
 {

@@ -1,8 +1,4 @@
 using System.Windows.Controls;
-using SyranexIdTechJsonLibrary;
-using PrinterPreferences.Manager;
-using PrinterPreferences.Messages;
-using PrinterPreferences.Models;
 using PrinterPreferences.Properties;
 
 namespace PrinterPreferences.CustomControls

@@ -1,11 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using SyranexCommon.Utility.Enumerations;
-using PrinterPreferences.Converters;
-using M510PrintSystem.Messaging;
 using PrinterPreferences.Windows;
 
 namespace PrinterPreferences.CustomControls

@@ -1,9 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using SyranexCommon.Utility.Enumerations;
 
 namespace PrinterPreferences.CustomControls
 {

@@ -1,8 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using PrinterPreferences.Converters;
 
 namespace PrinterPreferences.CustomControls
 {

@@ -1,16 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using SyranexCommon.Enumerations;
-using SyranexCommon.Utility;
-using SyranexCommon.Utility.Enumerations;
-using PrinterPreferences.Converters;
-using PrinterPreferences.Dialogs;
-using M510PrintSystem.Messaging;
-using M510PrintSystem.Mvvm;
-using M510PrintSystem.Printing;
-using M510PrintSystem.Printing.Ups;
-using M510PrintSystem.Printing.Rfid;
-using M510PrintSystem.Printing.Transport;
 
 namespace PrinterPreferences.CustomControls
 {

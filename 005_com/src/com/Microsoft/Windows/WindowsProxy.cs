@@ -1,4 +1,5 @@
 using com.Microsoft.Windows.Windows7;
+using Microsoft.Win32;
 
 namespace com.Microsoft.Windows
 {
@@ -20,6 +21,39 @@ namespace com.Microsoft.Windows
                 sProxy = new Win7SystemProxy();
             }
             return sProxy;
+        }
+
+        /// <summary>
+        /// Looks for an Uninstall entry whose DisplayName equals displayName, in the 64-bit and then
+        /// the 32-bit registry view. installPath is that entry's InstallLocation, or null when no
+        /// entry matches.
+        /// </summary>
+        public static bool IsSoftwareInstalled(string displayName, out string installPath)
+        {
+            installPath = null;
+            foreach (RegistryView registryView in new[] { RegistryView.Registry64, RegistryView.Registry32 })
+            {
+                using (RegistryKey localMachineKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, registryView))
+                using (RegistryKey uninstallKey = localMachineKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", false))
+                {
+                    if (uninstallKey == null)
+                    {
+                        continue;
+                    }
+                    foreach (string subkeyName in uninstallKey.GetSubKeyNames())
+                    {
+                        using (RegistryKey subkey = uninstallKey.OpenSubKey(subkeyName, false))
+                        {
+                            if (subkey != null && string.Equals(subkey.GetValue("DisplayName") as string, displayName))
+                            {
+                                installPath = subkey.GetValue("InstallLocation") as string;
+                                return true;
+                            }
+                        }
+                    }
+                }
+            }
+            return false;
         }
     }
 }
