@@ -51,13 +51,13 @@ namespace com.Tests
 		public void ScanForDevicesParsesEveryUsbHub()
 		{
 			Write(@"WMI/Win32_USBHub.txt",
-				@"DeviceID=USB\VID_1A2B&PID_0003\X1" + "\tName=USB Printing Support",
+				@"DeviceID=USB\VID_1A2B&PID_0003\X1" + "\tName=USB Printing Support\tClassCode=7\tSubclassCode=1",
 				@"DeviceID=USB\ROOT_HUB30\4&1D3E" + "\tName=USB Root Hub");
 
 			IList<IUsbDevice> devices = proxy.ScanForDevices();
 
 			Assert.Equal(2, devices.Count);
-			Assert.Equal(new object[] { "USB Printing Support", 0x1A2B, 3, "X1", true }, new object[] { devices[0].Name, devices[0].VendorId, devices[0].ProductId, devices[0].SerialNumber, devices[0].HasSerialNumber });
+			Assert.Equal(new object[] { "USB Printing Support", 0x1A2B, 3, "X1", true, 7, 1 }, new object[] { devices[0].Name, devices[0].VendorId, devices[0].ProductId, devices[0].SerialNumber, devices[0].HasSerialNumber, devices[0].ClassCode, devices[0].SubClassCode });
 			Assert.Equal(new object[] { 0, 0, false }, new object[] { devices[1].VendorId, devices[1].ProductId, devices[1].HasSerialNumber });
 		}
 

@@ -132,9 +132,8 @@ namespace com.Microsoft.Windows.Common
                         object classCode = device.GetPropertyValue("ClassCode");
                         if (null != classCode)
                         {
-                            // Unboxing cast: a value not stored as Int32 throws, is recorded in
-                            // mLastError and leaves the code at 0.
-                            usbDevice.ClassCode = (Int32)classCode;
+                            // WMI types the code as uint8, so it is converted rather than unboxed.
+                            usbDevice.ClassCode = Convert.ToInt32(classCode);
                         }
                     }
                     catch (Exception ex)
@@ -146,7 +145,7 @@ namespace com.Microsoft.Windows.Common
                         object subclassCode = device.GetPropertyValue("SubclassCode");
                         if (null != subclassCode)
                         {
-                            usbDevice.SubClassCode = (Int32)subclassCode;
+                            usbDevice.SubClassCode = Convert.ToInt32(subclassCode);
                         }
                     }
                     catch (Exception ex)
