@@ -16,10 +16,9 @@ namespace System.Management
 		public ManagementObjectSearcher(string queryString)
 		{
 			this.queryString = queryString;
-			Options = new EnumerationOptions();
 		}
 
-		public EnumerationOptions Options { get; set; }
+		public EnumerationOptions Options { get; } = new EnumerationOptions();
 
 		public ManagementObjectCollection Get()
 		{

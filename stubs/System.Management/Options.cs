@@ -8,7 +8,7 @@ namespace System.Management
 
 	public class PutOptions
 	{
-		public PutType Type { get; set; } = PutType.UpdateOrCreate;
+		public PutType Type { get; set; }
 	}
 
 	public enum PutType

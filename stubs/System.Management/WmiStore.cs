@@ -17,8 +17,8 @@ namespace System.Management
 	internal static class WmiStore
 	{
 		/// <summary>
-		/// Per class: its key property, the WMI type of each property 005 reads or writes, and the
-		/// values the class's provider fills in itself.
+		/// Per class: its key property (only for a class that 005 puts), the WMI type of each property
+		/// 005 reads or writes, and the values the class's provider fills in itself.
 		/// </summary>
 		internal class WmiClass
 		{
@@ -31,12 +31,10 @@ namespace System.Management
 		{
 			["Win32_USBHub"] = new WmiClass
 			{
-				Key = "DeviceID",
 				Properties = new Dictionary<string, Type> { ["DeviceID"] = typeof(string), ["Name"] = typeof(string), ["ClassCode"] = typeof(byte), ["SubclassCode"] = typeof(byte) }
 			},
 			["Win32_Printer"] = new WmiClass
 			{
-				Key = "DeviceID",
 				Properties = new Dictionary<string, Type> { ["DeviceID"] = typeof(string), ["Name"] = typeof(string), ["DriverName"] = typeof(string), ["PortName"] = typeof(string) }
 			},
 			["Win32_TCPIPPrinterPort"] = new WmiClass

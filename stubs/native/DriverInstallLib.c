@@ -13,7 +13,8 @@
  * read or names no model. Uninstall removes the records of a driver name (none there is no
  * failure). GetInstallationState answers 1 when the selected option has a record, else 0.
  * Diagnostic writes DriverInstallDiagnostic.txt, the installed drivers, into the folder it is
- * given. Once SetLogFile has named a log, every call is appended to it with its result.
+ * given. Once SetLogFile has named a log, every call is appended to it with its result;
+ * SetLogFile answers whether that log can be opened.
  * INF paths may use backslashes, as on Windows; a bool result is 1 or 0 (a 4-byte BOOL).
  */
 #include <stdarg.h>
@@ -165,7 +166,12 @@ int InitInstallUtils(const char *driverOption, const char *options)
 
 int SetLogFile(const char *logFilePath, int logLevel)
 {
+	FILE *f;
+
 	snprintf(logPath, sizeof logPath, "%s", text(logFilePath));
+	if (!(f = fopen(logPath, "a")))
+		return 0;
+	fclose(f);
 	log_call("SetLogFile(%s, %d) = 1", logPath, logLevel);
 	return 1;
 }

@@ -153,9 +153,9 @@ int MsiGetProductInfo(const uint16_t *product, const uint16_t *property, uint16_
 
 	/* *valueLength goes in as the buffer's size in characters and comes out as the value's length. */
 	length = widen(value, NULL, 0);
-	if (!valueBuf || *valueLength <= length) {
+	if (*valueLength <= length) {
 		*valueLength = length;
-		return valueBuf ? ERROR_MORE_DATA : ERROR_SUCCESS;
+		return ERROR_MORE_DATA;
 	}
 	widen(value, valueBuf, length);
 	valueBuf[length] = 0;

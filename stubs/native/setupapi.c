@@ -5,7 +5,9 @@
  * The driver store is the folder $WINDOWS_STANDIN/DriverStore/. An INF copied in is stored there
  * as oem<N>.inf, N the lowest number from 0 not yet taken (oem0.inf, oem1.inf, ...); an INF whose
  * bytes equal those of a stored oem<N>.inf counts as already in the store under that name.
- * SetupUninstallOEMInf takes such a stored name (oem<N>.inf) and deletes that file.
+ * SetupCopyOEMInf gives back only the size of the stored INF's full name, as 005 passes no buffer
+ * for the name itself. SetupUninstallOEMInf takes such a stored name (oem<N>.inf) and deletes that
+ * file.
  *
  * Strings are UTF-8 (the imports' default charset under Mono on Linux). A failure returns FALSE
  * with the Windows error code in errno, which Mono hands to Marshal.GetLastWin32Error.
@@ -19,7 +21,6 @@
 
 #define ERROR_FILE_NOT_FOUND 2
 #define ERROR_PATH_NOT_FOUND 3
-#define ERROR_INSUFFICIENT_BUFFER 122
 #define ERROR_FILE_EXISTS 80
 #define SP_COPY_NOOVERWRITE 0x8
 
@@ -44,7 +45,7 @@ int SetupCopyOEMInf(const char *sourceInfFileName, const char *oemSourceMediaLoc
 	char **destinationInfFileNameComponent)
 {
 	const char *standin = getenv("WINDOWS_STANDIN");
-	char store[4096], path[4200], name[64];
+	char store[4096], path[4200];
 	long size, storedSize;
 	char *inf, *stored;
 	int n, maxN = -1, freeN = -1, foundN = -1, exists = 0;
@@ -102,20 +103,10 @@ int SetupCopyOEMInf(const char *sourceInfFileName, const char *oemSourceMediaLoc
 	}
 	free(inf);
 
-	/* The stored INF's full name goes back as on Windows, also when it was already there. */
-	snprintf(name, sizeof name, "oem%d.inf", n);
-	snprintf(path, sizeof path, "%s/%s", store, name);
+	/* The size of the stored INF's full name goes back as on Windows, also when it was already there. */
+	snprintf(path, sizeof path, "%s/oem%d.inf", store, n);
 	if (requiredSize)
 		*requiredSize = (int)strlen(path) + 1;
-	if (destinationInfFileName) {
-		if (destinationInfFileNameSize < (int)strlen(path) + 1) {
-			errno = ERROR_INSUFFICIENT_BUFFER;
-			return 0;
-		}
-		strcpy(destinationInfFileName, path);
-		if (destinationInfFileNameComponent)
-			*destinationInfFileNameComponent = destinationInfFileName + strlen(store) + 1;
-	}
 	if (exists && (copyStyle & SP_COPY_NOOVERWRITE)) {
 		errno = ERROR_FILE_EXISTS;
 		return 0;

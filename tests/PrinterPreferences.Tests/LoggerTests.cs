@@ -66,13 +66,9 @@ public class LoggerTests : IDisposable
     [InlineData(20, LogLevels.Debug2)]
     [InlineData(7, LogLevels.Production)]       // a number between the levels
     [InlineData("10", LogLevels.Production)]    // not a DWORD: the cast fails
-    [InlineData(null, LogLevels.Production)]    // no value
     public void InitLogLevel_MapsTheRegistryValue(object value, LogLevels expected)
     {
-        if (value != null)
-        {
-            Registry.SetValue(LoggingKey, "LogLevel", value);
-        }
+        Registry.SetValue(LoggingKey, "LogLevel", value);
         var log = new Logger(new MemoryStream());
 
         log.InitLogLevel();

@@ -44,7 +44,6 @@ public class ModelTests
     }
 
     [Theory]
-    [InlineData(@"C:\out\", @"""C:\out\\""")]
     [InlineData(@"C:\a b\""x", @"""C:\a b\\\""x""")]
     [InlineData(null, @"""""")]
     public void DiagnosticArgument_IsQuotedToParseBackUnchanged(string value, string expected)

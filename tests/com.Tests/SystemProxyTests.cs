@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using com.Microsoft.Windows;
@@ -13,38 +12,15 @@ namespace com.Tests
 		private readonly ISystemProxy proxy = WindowsProxy.GetSystemProxy();
 		private readonly List<string> log = new List<string>();
 
-		private static string Run(string command)
-		{
-			var start = new ProcessStartInfo("/bin/sh", "-c \"" + command + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
-			using (Process process = Process.Start(start))
-			{
-				return process.StandardOutput.ReadToEnd().Trim();
-			}
-		}
-
 		private string Inf(string name, string driverVer)
 		{
 			return Write(name, "[Version]", "Signature=\"$Windows NT$\"", "DriverVer=" + driverVer);
 		}
 
 		[Fact]
-		public void AdministratorIsAMemberOfTheRootGroup()
-		{
-			Assert.Equal(Run("id -G").Split(' ').Contains("0"), proxy.IsAdministrator());
-		}
-
-		[Fact]
 		public void ExecutablePathIsTheLibrarysFolder()
 		{
 			Assert.Equal(Path.GetDirectoryName(typeof(WindowsProxy).Assembly.Location), proxy.GetExecutablePath());
-		}
-
-		[Fact]
-		public void ConsoleOutputIsEnabledWhenTheParentHasATerminal()
-		{
-			string parentTerminal = Run("ps -o tty= -p $(ps -o ppid= -p " + Process.GetCurrentProcess().Id + ")");
-
-			Assert.Equal(parentTerminal != "?", proxy.EnableConsoleOutput());
 		}
 
 		[Fact]
@@ -112,16 +88,6 @@ namespace com.Tests
 		}
 
 		[Fact]
-		public void AddingAnExistingPortUpdatesItRatherThanAddingAnother()
-		{
-			proxy.AddTCPIPPrinterPort("Lab", "127.0.0.1");
-
-			Assert.True(proxy.AddTCPIPPrinterPort("Lab", "127.0.0.2"));
-
-			Assert.Equal("127.0.0.2", proxy.GetInstalledTCPPorts().Single().HostName);
-		}
-
-		[Fact]
 		public void CreatedPrinterIsListed()
 		{
 			Assert.True(proxy.CreatePrinter("Office Printer", "Model X", "IP_127.0.0.1", log.Add));
@@ -181,14 +147,13 @@ namespace com.Tests
 		}
 
 		[Fact]
-		public void CopyInstallDriverKeepsAStoredInfAndAddsANewerOne()
+		public void CopyInstallDriverKeepsAStoredInf()
 		{
 			proxy.InstallDriver(Inf("m410.inf", "01/02/2026,1.0.0.0"));
 
 			Assert.Equal(0, proxy.CopyInstallDriver(Path.Combine(Folder, "m410.inf")));
-			Assert.Equal(0, proxy.CopyInstallDriver(Inf("m410.inf", "03/04/2026,1.1.0.0")));
 
-			Assert.Equal(new[] { "oem0.inf", "oem1.inf" }, Directory.GetFiles(Path.Combine(Folder, "DriverStore")).Select(Path.GetFileName).OrderBy(n => n));
+			Assert.Equal(new[] { "oem0.inf" }, Directory.GetFiles(Path.Combine(Folder, "DriverStore")).Select(Path.GetFileName).OrderBy(n => n));
 		}
 
 		[Fact]

@@ -23,13 +23,19 @@ namespace DriverInstallElevatedProcess.Utility
                 {
                     string output = process.StandardOutput.ReadToEnd();
                     process.WaitForExit();
-                    logger?.Log(LogLevel.Verbose, output);
+                    if (logger != null)
+                    {
+                        logger.Log(LogLevel.Verbose, output);
+                    }
                     return process.ExitCode;
                 }
             }
             catch (Exception e)
             {
-                logger?.Log(LogLevel.FiftyFive, e.Message);
+                if (logger != null)
+                {
+                    logger.Log(LogLevel.FiftyFive, e.Message);
+                }
                 return -1;
             }
         }
@@ -48,14 +54,20 @@ namespace DriverInstallElevatedProcess.Utility
             }
             catch (Exception e)
             {
-                logger?.Log(LogLevel.FiftyFive, e.Message);
+                if (logger != null)
+                {
+                    logger.Log(LogLevel.FiftyFive, e.Message);
+                }
                 return null;
             }
         }
 
         static Process startProcess(string executable, string parameters, ILogger logger)
         {
-            logger?.Log(LogLevel.Verbose, "Running: " + executable + " " + parameters);
+            if (logger != null)
+            {
+                logger.Log(LogLevel.Verbose, "Running: " + executable + " " + parameters);
+            }
             // Callers quote the executable for the command line; the process is started by the
             // bare file name.
             ProcessStartInfo startInfo = new ProcessStartInfo(executable.Trim('"'), parameters)
