@@ -1,7 +1,7 @@
 // Stands in for System.Management's ManagementClass: a WMI class by name, making new instances.
 namespace System.Management
 {
-	public class ManagementClass
+	public class ManagementClass : IDisposable
 	{
 		private readonly string className;
 
@@ -13,6 +13,10 @@ namespace System.Management
 		public ManagementObject CreateInstance()
 		{
 			return new ManagementObject(className, WmiStore.EmptyInstance(className));
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 }

@@ -3,7 +3,7 @@ namespace System.Management
 {
 	using System.Collections.Generic;
 
-	public class ManagementObject
+	public class ManagementObject : IDisposable
 	{
 		private readonly string className;
 		private readonly Dictionary<string, object> properties;
@@ -42,6 +42,10 @@ namespace System.Management
 		public void Put(PutOptions options)
 		{
 			WmiStore.Put(className, properties);
+		}
+
+		public void Dispose()
+		{
 		}
 	}
 }

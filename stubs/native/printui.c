@@ -7,9 +7,11 @@
  * The printer is added to the instances of the WMI stand-in (stubs/System.Management/WmiStore.cs):
  * a line appended to $WINDOWS_STANDIN/WMI/Win32_Printer.txt,
  *   Name=<printer name>\tDeviceID=<printer name>\tDriverName=<driver model>\tPortName=<port name>
- * PrintUIEntryW returns nothing; it leaves the Windows error code in errno, which Mono hands to
- * Marshal.GetLastWin32Error: 0 when added, ERROR_INVALID_PARAMETER for a command line without /if
- * or /b, ERROR_PRINTER_ALREADY_EXISTS when a printer of that name is listed already.
+ * PrintUIEntryW returns nothing; it leaves a Windows error code in errno, which Mono hands to
+ * Marshal.GetLastWin32Error: ERROR_INVALID_PARAMETER for a command line without /if or /b,
+ * ERROR_PRINTER_ALREADY_EXISTS when a printer of that name is listed already. When it adds the
+ * printer, errno stays as its own calls left it (ENOENT while no printer is listed yet), as the
+ * last error of a call that returns nothing is no result.
  * The command line comes as UTF-16 (CharSet.Unicode, 16-bit characters) and is stored as UTF-8.
  */
 #include <errno.h>
@@ -134,5 +136,4 @@ void PrintUIEntryW(void *hwnd, void *hinst, const uint16_t *cmdLine, int nCmdSho
 	}
 	fprintf(f, "Name=%s\tDeviceID=%s\tDriverName=%s\tPortName=%s\n", name, name, model, port);
 	fclose(f);
-	errno = 0;
 }

@@ -90,6 +90,7 @@ namespace com.Tests
 		[Fact]
 		public void CreatedPrinterIsListed()
 		{
+			// printui leaves a nonzero last error here (no printer was listed before), yet it succeeds.
 			Assert.True(proxy.CreatePrinter("Office Printer", "Model X", "IP_127.0.0.1", log.Add));
 
 			Assert.True(proxy.CheckIfDriverExists("Office Printer"));

@@ -61,8 +61,8 @@ namespace com.Microsoft.Windows.Windows7
         );
 
         /// <summary>
-        /// This entry point returns nothing, so SetLastError is the only way CreatePrinter can
-        /// detect a failure.
+        /// This entry point returns nothing, and its last error (SetLastError) can be nonzero even
+        /// when it succeeds, so CreatePrinter only reports it.
         /// </summary>
         [DllImport("printui.dll", SetLastError = true, CharSet = CharSet.Unicode)]
         static extern void PrintUIEntryW(IntPtr hwnd, IntPtr hinst, [MarshalAs(UnmanagedType.LPWStr)] string lpszCmdLine, int nCmdShow);
@@ -187,10 +187,10 @@ namespace com.Microsoft.Windows.Windows7
         public override bool AddTCPIPPrinterPort(string portName, string ipAddress, Action<string> logMessageCallback = null)
         {
             // Create a ManagementClass for the Win32_TCPIPPrinterPort. This class is used to create network printer ports.
-            ManagementClass mc = new ManagementClass("Win32_TCPIPPrinterPort");
+            using ManagementClass mc = new ManagementClass("Win32_TCPIPPrinterPort");
 
             // Create a new instance of the Win32_TCPIPPrinterPort class.
-            ManagementObject newPort = mc.CreateInstance();
+            using ManagementObject newPort = mc.CreateInstance();
 
             // Set the properties of the new printer port.
             if (newPort != null)
@@ -260,11 +260,12 @@ namespace com.Microsoft.Windows.Windows7
 				{
 					logMessageCallback($"Executing PrintUIEntryW with command: {lpszCmdLine}");
 				}
+				bool printerExisted = CheckIfDriverExists(printerName);
 				PrintUIEntryW(IntPtr.Zero, IntPtr.Zero, lpszCmdLine, 0);
-				// Must be read right after the call, before another P/Invoke can overwrite it; a
-				// nonzero value is the only failure signal.
+				// Must be read right after the call, before another P/Invoke can overwrite it. It is
+				// only reported: success is a printer of that name listed now and not before.
 				int lastError = Marshal.GetLastWin32Error();
-				if (lastError != 0)
+				if (printerExisted || !CheckIfDriverExists(printerName))
 				{
 					if (logMessageCallback != null)
 					{
