@@ -188,6 +188,7 @@ namespace DriverInstallElevatedProcess
             catch (Exception ex)
             {
                 logger.Log(LogLevel.FiftyFive, "Error: Exception Caught trying to run installation process. Message: " + ex.Message);
+                returnValue = Program.Failure;
                 // The null check covers a failure inside the IpcClient constructor or open.
                 ipcClient?.SendClientProcessFinished(false, returnValue, "Install Exception");
             }
@@ -200,8 +201,7 @@ namespace DriverInstallElevatedProcess
 
             logger.Log(LogLevel.FiftyFive, "Un/Installation success from the un/installationStep in elevated Installer Project");
 
-            // After a caught exception this returns the last stored code, which may be Success if
-            // the failing step set none.
+            // After a caught exception this returns Failure, even when an earlier step succeeded.
             return returnValue;
         }
 

@@ -66,9 +66,10 @@ namespace DriverInstallElevatedProcess
             }
             catch (InvalidOperationException ioe)
             {
-                // Only InvalidOperationException is caught here and the return code stays as it
-                // was; other exceptions leave after the finally block.
+                // Only InvalidOperationException is caught here, and it fails the uninstall; other
+                // exceptions leave after the finally block.
                 logger.Log(LogLevel.Critical, ioe.Message);
+                returnValue = Program.Failure;
             }
             finally
             {

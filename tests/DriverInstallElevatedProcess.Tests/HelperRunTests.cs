@@ -229,6 +229,8 @@ namespace DriverInstallElevatedProcess.Tests
 		{
 			Assert.Equal(new[] { "progress 20", "progress 40", "finished False -1 Install Exception" }, Run("-driver=M999 -install"));
 			Assert.Equal("", Read("standin/InstalledDrivers.txt"));
+			// An option installed before the unknown one does not turn the exception into a success code.
+			Assert.Equal(Installed.Take(5).Concat(new[] { "progress 20", "progress 40", "finished False -1 Install Exception" }), Run("-driver=M610,M999 -install"));
 		}
 	}
 }
