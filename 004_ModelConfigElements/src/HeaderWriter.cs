@@ -145,7 +145,7 @@ namespace ModelConfigElements
 
         protected static void WriteHeaderToFile(ref string header, ref string filePath)
         {
-            var writer = new StreamWriter(filePath);
+            using var writer = new StreamWriter(filePath);
             writer.Write(header);
             writer.Flush();
             writer.Close();

@@ -30,7 +30,7 @@ namespace ModelConfigElements
                 jsonString = jsonString.Replace("}", Environment.NewLine + "}");
 
                 // Write the JSON string to the specified file path
-                var writer = new System.IO.StreamWriter(filePath, false);
+                using var writer = new System.IO.StreamWriter(filePath, false);
                 writer.Write(jsonString);
                 writer.Flush();
                 writer.Close();

@@ -21,7 +21,7 @@ public abstract class PrinterDefaultsHeaderWriter : HeaderWriter
         catch (Exception ex)
         {
             // Any failure, including the file write, is reported as false with this message.
-            error = string.Format("Error creating model configuration file: " + ex.Message);
+            error = string.Format("Error creating model configuration file: {0}", ex.Message);
             return false;
         }
     }

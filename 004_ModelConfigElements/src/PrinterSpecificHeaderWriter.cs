@@ -23,7 +23,7 @@ public class PrinterSpecificHeaderWriter : HeaderWriter
         }
         catch (Exception ex)
         {
-            error = string.Format("Error creating model configuration file: " + ex.Message);
+            error = string.Format("Error creating model configuration file: {0}", ex.Message);
             return false;
         }
 
