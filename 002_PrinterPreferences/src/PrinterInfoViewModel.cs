@@ -741,8 +741,8 @@ namespace PrinterPreferences
 
         /// <summary>
         /// Writes every setting of the features that this model config enables, commits them to the
-        /// driver in one call, then closes the driver handle and ends the application. Nothing may
-        /// use the handle after this. Each write is followed by an analytic that fires only if the
+        /// driver in one call, then closes the driver and spooler handles and ends the application.
+        /// Nothing may use either handle after this. Each write is followed by an analytic that fires only if the
         /// value differs from the snapshot.
         /// </summary>
         void SavePrinterInfo()
@@ -970,6 +970,7 @@ namespace PrinterPreferences
             DriverProxy.SavePrinterSettings(this.driverPrinterHandle);
 
             DriverProxy.CloseSyranexPrinter(this.driverPrinterHandle);
+            WinspoolProxy.ClosePrinter(this.printerHandle);
             Application.Current.Shutdown();
         }
 
@@ -1362,8 +1363,8 @@ namespace PrinterPreferences
         }
 
         /// <summary>
-        /// Writes only the prompted file name, commits it, closes the driver handle and ends the
-        /// application; other edits in the model are not saved.
+        /// Writes only the prompted file name, commits it, closes the driver and spooler handles and
+        /// ends the application; other edits in the model are not saved.
         /// </summary>
         void SavePromptedFilename()
         {
@@ -1371,6 +1372,7 @@ namespace PrinterPreferences
             DriverProxy.SavePrinterSettings(this.driverPrinterHandle);
 
             DriverProxy.CloseSyranexPrinter(this.driverPrinterHandle);
+            WinspoolProxy.ClosePrinter(this.printerHandle);
             Application.Current.Shutdown();
         }
 
@@ -1883,6 +1885,7 @@ namespace PrinterPreferences
             var pPrinter = this.driverPrinterHandle;
 
             DriverProxy.CloseSyranexPrinter(pPrinter);
+            WinspoolProxy.ClosePrinter(this.printerHandle);
             Application.Current.Shutdown();
         }
 
