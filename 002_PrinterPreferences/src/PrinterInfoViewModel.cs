@@ -742,8 +742,8 @@ namespace PrinterPreferences
         /// <summary>
         /// Writes every setting of the features that this model config enables, commits them to the
         /// driver in one call, then closes the driver and spooler handles and ends the application.
-        /// Nothing may use either handle after this. Each write is followed by an analytic that fires only if the
-        /// value differs from the snapshot.
+        /// Nothing may use either handle after this. Each write is followed by an analytic that
+        /// fires only if the value differs from the snapshot.
         /// </summary>
         void SavePrinterInfo()
         {
