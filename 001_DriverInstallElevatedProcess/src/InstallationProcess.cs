@@ -173,8 +173,8 @@ namespace DriverInstallElevatedProcess
         bool InstallSyranexWinUSB()
         {
             // The INF name from config is resolved against the executable folder inside
-            // AddDriverFromDriverStore.
-            return PnpUtil.AddDriverFromDriverStore(config.GetDriverConfigStringValue("SyranexWinUSBInfFile"), logger);
+            // AddDriverToDriverStore.
+            return PnpUtil.AddDriverToDriverStore(config.GetDriverConfigStringValue("SyranexWinUSBInfFile"), logger);
         }
 
         public int OnRun()

@@ -55,7 +55,7 @@ namespace DriverInstallElevatedProcess
         }
 
         // Add driver to the driver store
-        public static bool AddDriverFromDriverStore(string infFilePath, ILogger logger = null)
+        public static bool AddDriverToDriverStore(string infFilePath, ILogger logger = null)
         {
             string executable = string.Format(@"""{0}\{1}\{2}""", CmdUtil.windowsDir, CmdUtil.systemFolder, PnpUtil.exeName);
             // The INF path is taken relative to this executable's folder, so infFilePath must be a
@@ -78,7 +78,7 @@ namespace DriverInstallElevatedProcess
             List<DriverStoreInfo> driverStoreList = new List<DriverStoreInfo>();
 
             string executable = string.Format(@"""{0}\{1}\{2}""", CmdUtil.windowsDir, CmdUtil.systemFolder, PnpUtil.exeName);
-            string parameters = string.Format(@"/enum-drivers");
+            string parameters = @"/enum-drivers";
             string commandOutput = getCommandOutput(executable, parameters, logger);
 
             // Empty or failed output yields an empty list rather than null.

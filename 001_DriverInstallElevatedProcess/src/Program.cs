@@ -183,7 +183,7 @@ namespace DriverInstallElevatedProcess
 
                 // Reached only when no step returned early, so the parent gets exactly one
                 // finished-true message.
-                ipcClient.SendClientProcessFinished(true, 0, "None");
+                ipcClient.SendClientProcessFinished(true, Program.Success, "None");
             }
             catch (Exception ex)
             {
