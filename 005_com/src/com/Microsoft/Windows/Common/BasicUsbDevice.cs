@@ -43,28 +43,28 @@ namespace com.Microsoft.Windows.Common
 
                 if (!string.IsNullOrEmpty(mDeviceId))
                 { 
-                    int vidIndex = mDeviceId.IndexOf("VID_");
+                    int index = mDeviceId.IndexOf("VID_");
                     // Greater than 0, not >= 0: a marker at the very start of the string is
                     // ignored.
-                    if (vidIndex > 0)
+                    if (index > 0)
                     {
                         try
                         {
                             // Four hex digits after the marker, e.g. USB\VID_1A2B&PID_0003\X1
                             // gives 0x1A2B = 6699. Too few or non-hex characters give 0.
-                            VendorId = Convert.ToInt32(mDeviceId.Substring(vidIndex + 4, 4), 16);
+                            VendorId = Convert.ToInt32(mDeviceId.Substring(index + 4, 4), 16);
                         }
                         catch
                         {
                             VendorId = 0;
                         }
                     }
-                    vidIndex = mDeviceId.IndexOf("PID_");
-                    if (vidIndex > 0)
+                    index = mDeviceId.IndexOf("PID_");
+                    if (index > 0)
                     {
                         try
                         {
-                            ProductId = Convert.ToInt32(mDeviceId.Substring(vidIndex + 4, 4), 16);
+                            ProductId = Convert.ToInt32(mDeviceId.Substring(index + 4, 4), 16);
                         }
                         catch
                         {
@@ -72,12 +72,12 @@ namespace com.Microsoft.Windows.Common
                         }
                         // The serial is everything after the first backslash following PID_, so it
                         // is only parsed when PID_ is present; the example above gives X1.
-                        vidIndex = mDeviceId.IndexOf(@"\", vidIndex);
-                        if (vidIndex > 0)
+                        index = mDeviceId.IndexOf(@"\", index);
+                        if (index > 0)
                         {
                             try
                             {
-                                SerialNumber = mDeviceId.Substring(vidIndex + 1);
+                                SerialNumber = mDeviceId.Substring(index + 1);
                             }
                             catch
                             {

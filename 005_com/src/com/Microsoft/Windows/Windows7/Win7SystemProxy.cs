@@ -28,7 +28,7 @@ namespace com.Microsoft.Windows.Windows7
 
 		[DllImport("setupapi.dll", SetLastError = true)]
 		public static extern bool SetupUninstallOEMInf(
-			String SourceInfoFileName,
+			String InfFileName,
 			Int32 Flags,
 			IntPtr Reserved);
 
