@@ -43,7 +43,7 @@ namespace ModelConfigElements
                 // classes agree with DriverVersion.h.
                 foreach (var model in allModels)
                 {
-                    model.Item2.DRIVER_VERSION = driverVersion;
+                    model.model.DRIVER_VERSION = driverVersion;
                 }
 
                 WritePrinterModelConfigH(templateProperties, Path.Combine(outputDir, "PrinterModelConfig.h"));

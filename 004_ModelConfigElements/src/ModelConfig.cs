@@ -180,7 +180,7 @@ namespace ModelConfigElements
             // type carries that model's initializer values and any values its constructor sets,
             // and those fill the gaps. The derived type therefore needs a public parameterless
             // constructor, or Activator throws here.
-            var defaults = (ModelConfig)Activator.CreateInstance(this.GetType());
+            var defaults = Activator.CreateInstance(this.GetType());
             // Type.GetProperties returns public instance properties, including installer-only
             // ones, so those are defaulted too.
             foreach (var prop in this.GetType().GetProperties())

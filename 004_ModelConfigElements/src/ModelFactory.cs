@@ -28,7 +28,7 @@ public static class ModelFactory
         return (ModelConfig)Activator.CreateInstance(modelConfigType)!;
     }
 
-    public static IEnumerable<(string? modelName, ModelConfig model)> GetAllModels()
+    public static IEnumerable<(string modelName, ModelConfig model)> GetAllModels()
     {
         // DefaultModelConfig is left out of the model list. Sorting by type name keeps the
         // generated output order the same from run to run.
