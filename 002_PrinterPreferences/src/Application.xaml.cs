@@ -146,10 +146,10 @@ namespace PrinterPreferences
             Log?.LogMsg(LogLevels.Production, $"Printer Name: {printerName}");
             #endregion
 
-            string pathSettingString = GetCommandLineArg(e, "--displayWindow");
-            if (pathSettingString != string.Empty)
+            string displayWindow = GetCommandLineArg(e, "--displayWindow");
+            if (displayWindow != string.Empty)
             {
-                Log?.LogMsg(LogLevels.Production, $@"Opening {pathSettingString}...");
+                Log?.LogMsg(LogLevels.Production, $@"Opening {displayWindow}...");
             }
 
             #region Language
@@ -183,7 +183,7 @@ namespace PrinterPreferences
             }
 
             // A missing or unknown --displayWindow value falls back to the preferences window.
-            switch (pathSettingString)
+            switch (displayWindow)
             {
                 case PrinterPreferences:
                     OpenPrinterPreferences();
@@ -202,7 +202,7 @@ namespace PrinterPreferences
                 if (Process.GetCurrentProcess().MainWindowHandle == IntPtr.Zero)
                 {
                     Log?.LogMsg(LogLevels.Production, $@"Main Window Handle is Zero. Exiting ...");
-                    if (pathSettingString == PromptFilename)
+                    if (displayWindow == PromptFilename)
                     {
                         // Clear printer's flag so if it crashes the next print shows the prompt again
                         ViewModel.Model.PromptedFilename = "";

@@ -1795,8 +1795,8 @@ namespace PrinterPreferences
 
             if (result == true)
             {
-                var prefsFile = openFileDialog.FileName;
-                App.Log?.LogMsg(LogLevels.Production, "Received file to send to printer: " + prefsFile);
+                var zplFilePath = openFileDialog.FileName;
+                App.Log?.LogMsg(LogLevels.Production, "Received file to send to printer: " + zplFilePath);
 
                 AnalyticsIdentifiers identifiers = model.GetAnalyticsIdentifiers();
                 // The analytic is sent before the file is read, so a file that fails to read is
@@ -1804,9 +1804,9 @@ namespace PrinterPreferences
                 DriverAnalyticsProxy.DrvSendAnalytics(AnalyticConsts.ZplFileSentFromPreferences, AnalyticConsts.ZplFileSent, ref identifiers, new string[] { AnalyticConsts.PrinterPreferencesSessionGuid, viewId.ToString() }, 1, 0);
 
                 // Send the ZPL file to the printer
-                if (!string.IsNullOrEmpty(prefsFile))
+                if (!string.IsNullOrEmpty(zplFilePath))
                 {
-                    SendZplFileToPrinter(prefsFile);
+                    SendZplFileToPrinter(zplFilePath);
                 }
             }
         }
