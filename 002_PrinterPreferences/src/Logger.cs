@@ -60,16 +60,16 @@ namespace PrinterPreferences
             {
                 switch ((int)registryValue)
                 {
-                    case 0:
+                    case (int)LogLevels.Panic:
                         LogLevel = LogLevels.Panic;
                         break;
-                    case 5:
+                    case (int)LogLevels.Troubleshoot:
                         LogLevel = LogLevels.Troubleshoot;
                         break;
-                    case 10:
+                    case (int)LogLevels.Debug1:
                         LogLevel = LogLevels.Debug1;
                         break;
-                    case 20:
+                    case (int)LogLevels.Debug2:
                         LogLevel = LogLevels.Debug2;
                         break;
                     default:

@@ -339,7 +339,7 @@ namespace PrinterPreferences
             this.model.CurrentYear = DateTime.Now.Year.ToString();
 
             // Load general printer settings
-            this.model.PageOrientation = (PageOrientations)(uint)this.GetEnumSetting(MetricNames.PrefOrientation, 1);
+            this.model.PageOrientation = (PageOrientations)(uint)this.GetEnumSetting(MetricNames.PrefOrientation, (int)PageOrientations.Portrait);
 
             bool displayMetricUnits = this.GetBooleanSetting(MetricNames.DisplayMetricUnits);
             // Convert.ToUInt32 gives 1 for true and 0 for false, and that number is cast straight
@@ -519,7 +519,7 @@ namespace PrinterPreferences
             {
                 LoadRibbonColorSettings();
                 // Background mode 1 is used when the setting cannot be read.
-                this.model.SpotColorBackgroundMode = (SpotColorBackgroundModes)(uint)this.GetEnumSetting(MetricNames.SpotColorBackgroundMode, 1);
+                this.model.SpotColorBackgroundMode = (SpotColorBackgroundModes)(uint)this.GetEnumSetting(MetricNames.SpotColorBackgroundMode, (int)SpotColorBackgroundModes.BidiSubstrateColor);
             }
 
             /*
@@ -532,7 +532,7 @@ namespace PrinterPreferences
 
             // Only the value 2 counts as rotated by 180; any other stored value loads as
             // unrotated.
-            if (rotationOption == 2)
+            if (rotationOption == (int)ImageRotation.Rotate180)
             {
                 this.model.DoRotate180 = true;
             }
@@ -942,11 +942,11 @@ namespace PrinterPreferences
             // rotation found at load is replaced by 0 here.
             if (this.model.DoRotate180)
             {
-                this.SaveEnumSetting(MetricNames.AdditionalRotation, 2);
+                this.SaveEnumSetting(MetricNames.AdditionalRotation, (int)ImageRotation.Rotate180);
             }
             else
             {
-                this.SaveEnumSetting(MetricNames.AdditionalRotation, 0);
+                this.SaveEnumSetting(MetricNames.AdditionalRotation, (int)ImageRotation.Rotate0);
             }
 
             CheckAndSendChangedSettingAnalytic(t.GetProperty(nameof(model.DoRotate180)));
