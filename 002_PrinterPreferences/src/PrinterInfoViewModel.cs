@@ -339,7 +339,7 @@ namespace PrinterPreferences
             this.model.CurrentYear = DateTime.Now.Year.ToString();
 
             // Load general printer settings
-            this.model.PageOrientation = (PageOrientations)(uint)this.GetEnumSetting(MetricNames.PrefOrientation, (int)PageOrientations.Portrait);
+            this.model.PageOrientation = (PageOrientations)this.GetEnumSetting(MetricNames.PrefOrientation, (int)PageOrientations.Portrait);
 
             bool displayMetricUnits = this.GetBooleanSetting(MetricNames.DisplayMetricUnits);
             // Convert.ToUInt32 gives 1 for true and 0 for false, and that number is cast straight
@@ -377,7 +377,7 @@ namespace PrinterPreferences
                 // CutOption is only loaded here. LoadPerfCutterSettings below reads
                 // model.CutOption, so on a model without cut options it sees the property's
                 // default.
-                this.model.CutOption = (CutOptions)(uint)this.GetEnumSetting(MetricNames.CutOption);
+                this.model.CutOption = (CutOptions)this.GetEnumSetting(MetricNames.CutOption);
                 this.model.CutAfterSetInterval = this.GetIntegerSetting(MetricNames.CutAfterSetInterval);
             }
 
@@ -496,8 +496,8 @@ namespace PrinterPreferences
 
             if (ModelConfig.FEATURE_POST_PRINT_ACCESSORIES == true)
             {
-                this.model.CurrentPostPrintAccessory = (PostPrintAccessories)(uint)this.GetEnumSetting(MetricNames.PostPrintAccessory);
-                PeelOptions peelOption = (PeelOptions)(uint)this.GetEnumSetting(MetricNames.PeelOption);
+                this.model.CurrentPostPrintAccessory = (PostPrintAccessories)this.GetEnumSetting(MetricNames.PostPrintAccessory);
+                PeelOptions peelOption = (PeelOptions)this.GetEnumSetting(MetricNames.PeelOption);
                 if (this.model.CurrentPostPrintAccessory == PostPrintAccessories.PeelMode && peelOption == PeelOptions.PeelPresentAutoNext)
                 {
                     // Tear-Present Auto-Next is not supported by a PA-345
@@ -519,7 +519,7 @@ namespace PrinterPreferences
             {
                 LoadRibbonColorSettings();
                 // Background mode 1 is used when the setting cannot be read.
-                this.model.SpotColorBackgroundMode = (SpotColorBackgroundModes)(uint)this.GetEnumSetting(MetricNames.SpotColorBackgroundMode, (int)SpotColorBackgroundModes.BidiSubstrateColor);
+                this.model.SpotColorBackgroundMode = (SpotColorBackgroundModes)this.GetEnumSetting(MetricNames.SpotColorBackgroundMode, (int)SpotColorBackgroundModes.BidiSubstrateColor);
             }
 
             /*
@@ -539,7 +539,7 @@ namespace PrinterPreferences
 
             if (ModelConfig.FEATURE_JOB_NAME_OPTIONS == true)
             {
-                this.model.FileNameOption = (FileNameOption)(uint)this.GetEnumSetting(MetricNames.FileNameOption);
+                this.model.FileNameOption = (FileNameOption)this.GetEnumSetting(MetricNames.FileNameOption);
                 this.model.SpecifiedFileName = this.GetStringSetting(MetricNames.SpecifiedFileName);
                 this.model.AppendFileNameCounter = this.GetBooleanSetting(MetricNames.AppendFileNameCounter);
                 this.model.PrependFileNameUserId = this.GetBooleanSetting(MetricNames.PrependFileNameUserId);
@@ -1192,9 +1192,9 @@ namespace PrinterPreferences
             if (ModelConfig.FEATURE_OPEN_CORE == true)
             {
                 // Query the bidi-reported substrate mode, thermal print method and label roll type.
-                this.model.SubstrateMode = (SubstrateMode)(uint)this.GetEnumSetting(MetricNames.SubstrateMode);
-                this.model.ThermalPrintMethod = (ThermalPrintingMethods)(uint)this.GetEnumSetting(MetricNames.ThermalPrintingMethod);
-                this.model.ManualMediaSetting = (ManualMediaSettings)(uint)this.GetEnumSetting(MetricNames.LabelRollType);
+                this.model.SubstrateMode = (SubstrateMode)this.GetEnumSetting(MetricNames.SubstrateMode);
+                this.model.ThermalPrintMethod = (ThermalPrintingMethods)this.GetEnumSetting(MetricNames.ThermalPrintingMethod);
+                this.model.ManualMediaSetting = (ManualMediaSettings)this.GetEnumSetting(MetricNames.LabelRollType);
             }
 
             if (ModelConfig.FEATURE_PRINT_SPEED == true)
@@ -1212,7 +1212,7 @@ namespace PrinterPreferences
             {
                 Log?.LogMsg(LogLevels.Production, "Printer supports ESM, validating IP addresses.");
                 // ============================= Validate Printer IP Addresses ================================================
-                var validateTask = ValidateIpAddressesAsync(); // Background task.
+                _ = ValidateIpAddressesAsync(); // Background task.
             }
             // This runs last so that speed, energy and cut values are re-read after
             // UsePrinterSettings and the bidi values above are current.
@@ -1306,20 +1306,20 @@ namespace PrinterPreferences
             {
                 if (this.ModelConfig.FEATURE_POST_PRINT_ACCESSORIES == true)
                 {
-                    this.model.CurrentPostPrintAccessory = (PostPrintAccessories)(uint)this.GetEnumSetting(MetricNames.PostPrintAccessory);
+                    this.model.CurrentPostPrintAccessory = (PostPrintAccessories)this.GetEnumSetting(MetricNames.PostPrintAccessory);
                 }
 
                 bool usePrinterSettings = this.ModelConfig.FEATURE_SUPPORTS_BIDI == true && this.model.UsePrinterSettings;
                 if (usePrinterSettings)
                 {
-                    this.model.CutOption = (CutOptions)(uint)this.GetEnumSetting(MetricNames.CutOptionOnPrinter);
-                    this.model.PeelOption = (PeelOptions)(uint)this.GetEnumSetting(MetricNames.PeelOptionOnPrinter);
+                    this.model.CutOption = (CutOptions)this.GetEnumSetting(MetricNames.CutOptionOnPrinter);
+                    this.model.PeelOption = (PeelOptions)this.GetEnumSetting(MetricNames.PeelOptionOnPrinter);
                     this.model.CutAfterSetInterval = this.GetIntegerSetting(MetricNames.CutAfterSetIntervalOnPrinter);
                 }
                 else
                 {
-                    this.model.CutOption = (CutOptions)(uint)this.GetEnumSetting(MetricNames.CutOption);
-                    this.model.PeelOption = (PeelOptions)(uint)this.GetEnumSetting(MetricNames.PeelOption);
+                    this.model.CutOption = (CutOptions)this.GetEnumSetting(MetricNames.CutOption);
+                    this.model.PeelOption = (PeelOptions)this.GetEnumSetting(MetricNames.PeelOption);
                     this.model.CutAfterSetInterval = this.GetIntegerSetting(MetricNames.CutAfterSetInterval);
                 }
 
@@ -1882,9 +1882,7 @@ namespace PrinterPreferences
         /// </summary>
         void Exit()
         {
-            var pPrinter = this.driverPrinterHandle;
-
-            DriverProxy.CloseSyranexPrinter(pPrinter);
+            DriverProxy.CloseSyranexPrinter(this.driverPrinterHandle);
             WinspoolProxy.ClosePrinter(this.printerHandle);
             Application.Current.Shutdown();
         }
@@ -1898,8 +1896,7 @@ namespace PrinterPreferences
         /// </summary>
         private void InitPrinterHandle()
         {
-            WinspoolProxy.PrinterDefaults d;
-            d = new WinspoolProxy.PrinterDefaults();
+            WinspoolProxy.PrinterDefaults d = new WinspoolProxy.PrinterDefaults();
             IntPtr hPrinter = IntPtr.Zero;
 
             // Opened with use access only. On failure the handle stays zero, and GetDriverInfo
@@ -1945,7 +1942,7 @@ namespace PrinterPreferences
                         PrinterPreferences.Properties.Resources.Version);
 
                     // Driver Name aka Model and Series.
-                    byte[] buffer = System.Text.Encoding.Unicode.GetBytes(driverinfo.pName).ToArray();
+                    byte[] buffer = System.Text.Encoding.Unicode.GetBytes(driverinfo.pName);
                     string pName = System.Text.Encoding.UTF8.GetString(buffer);
                     int endIndex = pName.IndexOf('\0');
                     if (endIndex > 0)
